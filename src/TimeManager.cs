@@ -108,16 +108,17 @@ public class TimeManager : MonoBehaviour {
                     PlayerData.Instance.timeYear++;
                 } else {
                     PlayerData.Instance.timeMonth++;
-                    //扣除月工资
-                    long cost = 0;
-                    // The month's cost is the sum of all hired staff salaries. For example, 3000
-                    // and 5000 deduct 8000. With no staff nothing is charged.
-                    for( int i = 0; i < PlayerData.Instance.mStaffs.Count; i++ ) {
-                        cost += PlayerData.Instance.mStaffs[i].salary;
-                    }
-                    if( cost > 0 ) {
-                        GameLogic.Instance.AddGold( -cost, TableManager.GetString( "monthcost" ) );
-                    }
+                }
+                //扣除月工资
+                long cost = 0;
+                // At every change of month, December into January included, the cost is the sum
+                // of all hired staff salaries. For example, 3000 and 5000 deduct 8000. With no
+                // staff nothing is charged.
+                for( int i = 0; i < PlayerData.Instance.mStaffs.Count; i++ ) {
+                    cost += PlayerData.Instance.mStaffs[i].salary;
+                }
+                if( cost > 0 ) {
+                    GameLogic.Instance.AddGold( -cost, TableManager.GetString( "monthcost" ) );
                 }
             } else {
                 PlayerData.Instance.timeWeak++;
