@@ -155,10 +155,12 @@ public class GameTests {
 
         Run( 1f );
         GameObject box = GameObject.Find( "WindowID_MessageBox" );
-        Assert.Equal( "Welcome to your new office!", box.transform.Find( "msg" ).GetComponent<UILabel>().text );
-        UIEventListener.Get( box.transform.Find( "btn" ).gameObject ).OnClick();
-        Assert.Equal( "You can hire more staff now.", box.transform.Find( "msg" ).GetComponent<UILabel>().text );
-        UIEventListener.Get( box.transform.Find( "btn" ).gameObject ).OnClick();
+        UILabel msg = box.transform.Find( "msg" ).GetComponent<UILabel>();
+        UIEventListener button = box.transform.Find( "btn" ).GetComponent<UIEventListener>();
+        Assert.Equal( "Welcome to your new office!", msg.text );
+        button.OnClick();
+        Assert.Equal( "You can hire more staff now.", msg.text );
+        button.OnClick();
         Assert.False( box.activeSelf );
 
         LevelManager.Instance.ChangeLevelAnim( 1 );
