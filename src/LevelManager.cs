@@ -13,7 +13,7 @@ public class LevelManager : MonoBehaviour {
 
     /// <summary>
     /// Looks up an existing component in the scene first. A new "level" object is created only when
-    /// no object of that name exists yet.
+    /// no object of that name exists yet; either way the object then gets the component.
     /// </summary>
     public static LevelManager Instance {
         get {
@@ -24,8 +24,8 @@ public class LevelManager : MonoBehaviour {
                 GameObject obj = GameObject.Find( OBJNAME );
                 if( obj == null ) {
                     obj = new GameObject( OBJNAME );
-                    _instance = obj.AddComponent<LevelManager>();
                 }
+                _instance = obj.AddComponent<LevelManager>();
             }
             return _instance;
         }

@@ -56,7 +56,7 @@ public class PlayerController : MonoBehaviour {
         RefreshStaffPosition();
     }
 
-    void Destroy() {
+    void OnDestroy() {
         Instance = null;
     }
 

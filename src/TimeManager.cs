@@ -37,8 +37,8 @@ public class TimeManager : MonoBehaviour {
                 GameObject obj = GameObject.Find( objName );
                 if( obj == null ) {
                     obj = new GameObject( objName );
-                    _instance = obj.AddComponent<TimeManager>();
                 }
+                _instance = obj.AddComponent<TimeManager>();
             }
             return _instance;
         }

@@ -75,6 +75,12 @@ public class GameTests {
         Run( 1.5f );
         Assert.Equal( "2/1/1/2", Date( data ) );
         Assert.Equal( 1, main.speed );
+
+        // A container object without the clock gets one.
+        Program.Load( 1 );
+        GameObject container = new GameObject( "DontDestryContainer" );
+        TimeManager.RegsterDayTickAction( () => ticks++ );
+        Assert.Equal( container, TimeManager.Instance.gameObject );
     }
 
     [Fact]
@@ -167,6 +173,14 @@ public class GameTests {
         Run( 3.1f );
         Assert.False( box.activeSelf );
         Assert.True( office.activeSelf );
+
+        // An office object without its manager gets one.
+        Program.Load( 1 );
+        GameObject offices = new GameObject( "level" );
+        foreach( string name in new[] { "level0", "level1", "level2", "level3", "name" } ) {
+            new GameObject( name ).transform.SetParent( offices.transform );
+        }
+        Assert.Equal( offices, LevelManager.Instance.gameObject );
     }
 
     [Fact]

@@ -21,11 +21,14 @@ namespace UnityEngine {
             public float wake;
         }
 
-        /// <summary>Destroys every object of the loaded scene, then builds scene index.</summary>
+        /// <summary>Destroys every object of the loaded scene, calling OnDestroy, then builds scene index.</summary>
         public static void LoadScene( int index ) {
             foreach( GameObject go in objects ) {
                 go.destroyed = true;
-                foreach( Component c in go.components ) c.destroyed = true;
+                foreach( Component c in go.components ) {
+                    c.Call( "OnDestroy" );
+                    c.destroyed = true;
+                }
             }
             objects.Clear();
             routines.Clear();
