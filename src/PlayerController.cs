@@ -46,7 +46,7 @@ public class PlayerController : MonoBehaviour {
         mLevelObj = GameObject.Find( "level" );
         mMainPlayer = GameUtility.FindDeepChild( this.gameObject, "player" ).gameObject;
         animator = mMainPlayer.GetComponent<Animator>();
-        for( int i = 0; i < 6; i++ ) {
+        for( int i = 0; i < mStaffs.Length; i++ ) {
             mStaffs[i] = GameUtility.FindDeepChild( this.gameObject, "player" +i ).gameObject;
         }
         Instance = this;
@@ -216,7 +216,7 @@ public class PlayerController : MonoBehaviour {
         List<Staff> staffs = PlayerData.Instance.mStaffs;
         // Hiding all six first ensures a figure that no longer belongs to a hired staff is not
         // left showing.
-        for( int i = 0; i < 6; i++ ) {
+        for( int i = 0; i < mStaffs.Length; i++ ) {
             mStaffs[i].SetActive( false );
         }
 
