@@ -92,7 +92,6 @@ public class PlayerData {
     /// Saves this data under "playerdata" and then saves GlobalData as well.
     /// </summary>
     public static void SaveGameData() {
-        PlayerData _instance = PlayerData._instance;
         string jsonStr = JsonUtility.ToJson( _instance );
         _instance = CheckPlayerDataFormat( _instance );
         PlayerPrefs.SetString( "playerdata", jsonStr );

@@ -82,7 +82,7 @@ public class TableManager {
             language = "cn";
         }
         if (Instance.mStringConfig.ContainsKey (key)) {
-            return Instance.mStringConfig[key][language].ToString ();
+            return Instance.mStringConfig[key][language];
         }
         return null;
     }
